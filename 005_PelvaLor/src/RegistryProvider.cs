@@ -31,7 +31,7 @@ namespace PelvaLor
 
         internal void DeleteValue(string vName)
         {
-            RegistryKey hKey = Registry.CurrentUser.OpenSubKey(_subKey + @"\" + _key + @"\", true);
+            RegistryKey hKey = Registry.CurrentUser.OpenSubKey(_subKey + @"\" + _key, true);
             if (hKey != null)
             {
                 if (hKey.GetValue(vName) != null)

@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Installs Mono when it is missing, builds every part, the example and the tests, and runs the tests.
+set -euo pipefail
+cd "$(dirname "$0")"
+if ! command -v mono >/dev/null 2>&1; then
+  apt-get update && apt-get install -y mono-complete
+fi
+dotnet build Example/Example.csproj
+dotnet build tests/Tests.csproj
+runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# A temporary HOME keeps the user's registry (~/.mono/registry) and application data untouched.
+HOME="$(mktemp -d)" MONO_IOMAP=all mono "$runner" tests/bin/Debug/net48/Tests.dll
