@@ -9,4 +9,10 @@ dotnet build Example/Example.csproj
 dotnet build tests/Tests.csproj
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 # A temporary HOME keeps the user's registry (~/.mono/registry) and application data untouched.
-HOME="$(mktemp -d)" MONO_IOMAP=all mono "$runner" tests/bin/Debug/net48/Tests.dll
+out="$(mktemp)"
+status=0
+HOME="$(mktemp -d)" MONO_IOMAP=all mono "$runner" tests/bin/Debug/net48/Tests.dll | tee "$out" || status=$?
+# The runner's summary, as the plain closing line "N passed, N failed".
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$out" |
+  awk '{ printf "%d passed, %d failed, %d skipped\n", $1 - $2 - $3 - $4, $2 + $3, $4 }'
+exit $status

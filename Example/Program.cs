@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Linq;
 using PelvaLor.Classes;
+using RelationsLink;
 
 namespace Example
 {
@@ -13,7 +16,8 @@ namespace Example
             "usage:\n" +
             "  licence <app id> <product id> <auth password> upgrade|check|remove [reason]\n" +
             "  key prof|std|ent <code>\n" +
-            "  key override <reference number> <serial>";
+            "  key override <reference number> <serial>\n" +
+            "  relations <data set name> all-cust|all-supp|cust <code>|supp <code>|custom \"<where clause>\"|ids|id <code>";
 
         private static int Main(string[] args)
         {
@@ -25,6 +29,10 @@ namespace Example
             if (command == "key" && args.Length >= 3)
             {
                 return Key(args);
+            }
+            if (command == "relations" && args.Length >= 3)
+            {
+                return Relations(args);
             }
             Console.Error.WriteLine(Usage);
             return 2;
@@ -74,6 +82,40 @@ namespace Example
             }
             Console.Error.WriteLine(Usage);
             return 2;
+        }
+    
+        private static int Relations(string[] args)
+        {
+            DB db = new DB();
+            db.Initialize(args[1]);
+            string code = args.Length > 3 ? args[3] : null;
+            ArrayList rows;
+            switch (args[2])
+            {
+                case "all-cust": rows = db.GetAllCustAdditionalValues(); break;
+                case "all-supp": rows = db.GetAllSuppAdditionalValues(); break;
+                case "cust" when code != null: rows = db.GetCustAdditionalValuesByCode(code); break;
+                case "supp" when code != null: rows = db.GetSuppAdditionalValuesByCode(code); break;
+                case "custom" when code != null: rows = db.GetCustSuppAdditionalValuesCustom(code); break;
+                case "ids": rows = db.GetAllCustIDNumbers(); break;
+                case "id" when code != null: rows = db.GetCustIdNumberByCode(code); break;
+                default:
+                    Console.Error.WriteLine(Usage);
+                    return 2;
+            }
+            foreach (object row in rows)
+            {
+                PrintProperties(row);
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Prints an object's public properties on one line, as "Name=value" pairs.
+        /// </summary>
+        private static void PrintProperties(object row)
+        {
+            Console.WriteLine(string.Join("; ", row.GetType().GetProperties().Select(p => p.Name + "=" + p.GetValue(row))));
         }
     }
 }
