@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Linq;
+using ObviTro.Classes;
 using PelvaLor.Classes;
 using RelationsLink;
 
@@ -17,7 +18,8 @@ namespace Example
             "  licence <app id> <product id> <auth password> upgrade|check|remove [reason]\n" +
             "  key prof|std|ent <code>\n" +
             "  key override <reference number> <serial>\n" +
-            "  relations <data set name> all-cust|all-supp|cust <code>|supp <code>|custom \"<where clause>\"|ids|id <code>";
+            "  relations <data set name> all-cust|all-supp|cust <code>|supp <code>|custom \"<where clause>\"|ids|id <code>\n" +
+            "  allocate <app id> <database path> <booking number> [receipt transaction id]";
 
         private static int Main(string[] args)
         {
@@ -33,6 +35,10 @@ namespace Example
             if (command == "relations" && args.Length >= 3)
             {
                 return Relations(args);
+            }
+            if (command == "allocate" && args.Length >= 4)
+            {
+                return Allocate(args);
             }
             Console.Error.WriteLine(Usage);
             return 2;
@@ -107,6 +113,20 @@ namespace Example
             {
                 PrintProperties(row);
             }
+            return 0;
+        }
+
+        private static int Allocate(string[] args)
+        {
+            OIComHelper helper = new OIComHelper();
+            bool initialized = helper.InitializeOI(int.Parse(args[1]), args[2], "");
+            Console.WriteLine("InitializeOI: " + initialized);
+            if (initialized)
+            {
+                int transactionId = args.Length > 4 ? int.Parse(args[4]) : 0;
+                Console.WriteLine("AutoAllocateBooking: " + helper.AutoAllocateBooking(int.Parse(args[3]), transactionId));
+            }
+            Console.WriteLine("GetLastError: " + helper.GetLastError());
             return 0;
         }
 

@@ -38,6 +38,7 @@ namespace ZalneVo.Classes
         SupplierPayment,
         ChargeRefund,
         DepositForfeit,
-        SupplierPayout
+        SupplierPayout,
+        Receipt
     }
 }

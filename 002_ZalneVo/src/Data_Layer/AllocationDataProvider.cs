@@ -62,13 +62,13 @@ namespace ZalneVo.Data_Layer
             Parameter paramAllo = param.Add("@AllocationType");
             paramAllo.Direction = System.Data.ParameterDirection.Input;
             paramAllo.Type = System.Data.DbType.Int32;
-            if (allocation.Type == AllocationType.Rent)
+            if (allocation.Type == AllocationType.RentAllocation)
             {
-                paramAllo.Value = (int)AllocationType.Rent;
+                paramAllo.Value = (int)AllocationType.RentAllocation;
             }
             else
             {
-                paramAllo.Value = (int)AllocationType.AdditonalCost;
+                paramAllo.Value = (int)AllocationType.AddCostAllocation;
                 // Appended after the type placeholder, matching the parameter order below.
                 query += "AND AddCostId = ?";
                 
@@ -95,7 +95,7 @@ namespace ZalneVo.Data_Layer
             Parameter paramAllo = param.Add("@AllocType");
             paramAllo.Direction = System.Data.ParameterDirection.Input;
             paramAllo.Type = System.Data.DbType.Int32;
-            paramAllo.Value = (int)AllocationType.Rent;
+            paramAllo.Value = (int)AllocationType.RentAllocation;
 
             DatabaseContext.ExecuteNonQuery(query, param);
         }
@@ -118,7 +118,7 @@ namespace ZalneVo.Data_Layer
             Parameter paramAllo = param.Add("@AllocType");
             paramAllo.Direction = System.Data.ParameterDirection.Input;
             paramAllo.Type = System.Data.DbType.Int32;
-            paramAllo.Value = (int)AllocationType.AdditonalCost;
+            paramAllo.Value = (int)AllocationType.AddCostAllocation;
 
             DatabaseContext.ExecuteNonQuery(query, param);
         }
@@ -253,11 +253,11 @@ namespace ZalneVo.Data_Layer
                     paramBN.Type = System.Data.DbType.Int32;
                     if (queryType == AllocationQueryType.RentOnly)
                     {
-                        paramBN.Value = (int)AllocationType.Rent;
+                        paramBN.Value = (int)AllocationType.RentAllocation;
                     }
                     else
                     {
-                        paramBN.Value = (int)AllocationType.AdditonalCost;
+                        paramBN.Value = (int)AllocationType.AddCostAllocation;
 
                         paramBN = param.Add("@AddCostId");
                         paramBN.Direction = System.Data.ParameterDirection.Input;

@@ -5,7 +5,7 @@ namespace ZalneVo.Data_Layer
     using System.Collections.Generic;
     using System.Linq;
 
-    using NovPasSDK;
+    using AlreRia;
     using ZalneVo.Classes;
 
     using System.Data;
@@ -38,7 +38,7 @@ namespace ZalneVo.Data_Layer
             _customers = new List<OICustomer>();
 
             Customers customers = new Customers();
-            customers.SetAuthCode(ZalvoviaApp.NovPasSDKAuthKey);
+            customers.SetAuthCode(ZalvoviaApp.AlreRiaAuthKey);
             customers.SetDataPath(ZalvoviaApp.AppPastelPath);
 
             // Evolution installs need a branch context set before loading; other interface types
@@ -118,7 +118,7 @@ namespace ZalneVo.Data_Layer
         private OICustomer LoadPastelCustomer(string code)
         {
             Customer customer = new Customer();
-            customer.SetAuthCode(ZalvoviaApp.NovPasSDKAuthKey);
+            customer.SetAuthCode(ZalvoviaApp.AlreRiaAuthKey);
             customer.SetDataPath(ZalvoviaApp.AppPastelPath);
             customer.LoadFromID(code);
 

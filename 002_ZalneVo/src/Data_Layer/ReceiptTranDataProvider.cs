@@ -28,7 +28,7 @@ namespace ZalneVo.Data_Layer
             param.Direction = ParameterDirection.Input;
             param.Type = DbType.Int16;
             // The transaction type is sent as a short to match the Int16 parameter type.
-            param.Value = (short)TransactionTypes.Receipt;
+            param.Value = (short)TransactionType.Receipt;
 
             param = parameters.Add("@BookingNum");
             param.Direction = ParameterDirection.Input;
