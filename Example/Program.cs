@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Linq;
+using MailExport;
 using ObviTro.Classes;
 using PelvaLor.Classes;
 using RelationsLink;
@@ -19,7 +20,9 @@ namespace Example
             "  key prof|std|ent <code>\n" +
             "  key override <reference number> <serial>\n" +
             "  relations <data set name> all-cust|all-supp|cust <code>|supp <code>|custom \"<where clause>\"|ids|id <code>\n" +
-            "  allocate <app id> <database path> <booking number> [receipt transaction id]";
+            "  allocate <app id> <database path> <booking number> [receipt transaction id]\n" +
+            "  app <exe name> [launch]\n" +
+            "  mail <manifest path>";
 
         private static int Main(string[] args)
         {
@@ -39,6 +42,23 @@ namespace Example
             if (command == "allocate" && args.Length >= 4)
             {
                 return Allocate(args);
+            }
+            try
+            {
+                if (command == "app" && args.Length >= 2)
+                {
+                    return App(args);
+                }
+                if (command == "mail" && args.Length >= 2)
+                {
+                    new OutlookClient().SendAllMessages(args[1], false, true, "");
+                    return 0;
+                }
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e.Message);
+                return 1;
             }
             Console.Error.WriteLine(Usage);
             return 2;
@@ -127,6 +147,19 @@ namespace Example
                 Console.WriteLine("AutoAllocateBooking: " + helper.AutoAllocateBooking(int.Parse(args[3]), transactionId));
             }
             Console.WriteLine("GetLastError: " + helper.GetLastError());
+            return 0;
+        }
+
+        private static int App(string[] args)
+        {
+            WindowsApplication app = new WindowsApplication();
+            app.InitializeClass(args[1]);
+            Console.WriteLine("InstallPath: " + app.InstallPath);
+            Console.WriteLine("AppRunning: " + app.AppRunning());
+            if (args.Length > 2 && args[2] == "launch")
+            {
+                Console.WriteLine("LaunchApp: " + app.LaunchApp(false));
+            }
             return 0;
         }
 

@@ -790,8 +790,7 @@ namespace MailExport
 
         public object ReturnAllNotes()
         {
-            var notes = new object();
-            return notes;
+            return new OutlookNotes(_objOutlook).GetAllNotes();
         }
 
         /// <summary>
