@@ -10,13 +10,6 @@ namespace Tests.ZalneVo
 {
     public class BookingTests : ZalneVoDatabase
     {
-        private static Booking Load(int number)
-        {
-            Booking booking = new BookingDataProvider().GetBookingByNumber(number);
-            booking.LoadBookingInfo();
-            return booking;
-        }
-
         private static Allocation Rent(int transactionId, decimal amount)
         {
             return new Allocation { BookingNumber = 1002, TransactionID = transactionId, AddCostId = -1, AddCostCode = "",

@@ -8,13 +8,6 @@ namespace Tests.ZalneVo
 {
     public class OIComHelperTests : ZalneVoDatabase
     {
-        private static Booking Load(int number)
-        {
-            Booking booking = new BookingDataProvider().GetBookingByNumber(number);
-            booking.LoadBookingInfo();
-            return booking;
-        }
-
         private static string Amounts(Booking booking, int receipt)
         {
             return string.Join(" ", booking.RentAllocations.Concat(booking.AddCosts.SelectMany(c => c.AddCostAllocations))

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Microsoft.Win32;
 using ZalneVo.Classes;
+using ZalneVo.Data_Layer;
 
 namespace Tests.ZalneVo
 {
@@ -55,6 +56,16 @@ namespace Tests.ZalneVo
         private static void Run(string file)
         {
             DatabaseContext.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZalneVo", file)));
+        }
+
+        /// <summary>
+        /// A booking by its number, with its costs, receipts and allocations loaded.
+        /// </summary>
+        protected static Booking Load(int number)
+        {
+            Booking booking = new BookingDataProvider().GetBookingByNumber(number);
+            booking.LoadBookingInfo();
+            return booking;
         }
 
         protected static int Count(string table)
