@@ -27,24 +27,24 @@ namespace Example
         private static int Main(string[] args)
         {
             string command = args.Length > 0 ? args[0] : "";
-            if (command == "licence" && args.Length >= 5)
-            {
-                return Licence(args);
-            }
-            if (command == "key" && args.Length >= 3)
-            {
-                return Key(args);
-            }
-            if (command == "relations" && args.Length >= 3)
-            {
-                return Relations(args);
-            }
-            if (command == "allocate" && args.Length >= 4)
-            {
-                return Allocate(args);
-            }
             try
             {
+                if (command == "licence" && args.Length >= 5)
+                {
+                    return Licence(args);
+                }
+                if (command == "key" && args.Length >= 3)
+                {
+                    return Key(args);
+                }
+                if (command == "relations" && args.Length >= 3)
+                {
+                    return Relations(args);
+                }
+                if (command == "allocate" && args.Length >= 4)
+                {
+                    return Allocate(args);
+                }
                 if (command == "app" && args.Length >= 2)
                 {
                     return App(args);
@@ -57,6 +57,7 @@ namespace Example
             }
             catch (Exception e)
             {
+                // What a part throws is shown to the user, as a host application would.
                 Console.Error.WriteLine(e.Message);
                 return 1;
             }
