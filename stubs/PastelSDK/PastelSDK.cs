@@ -26,7 +26,7 @@ namespace AlreRia
         /// </summary>
         public string ConnectPastelEvolution(string serialNumber, string authCode)
         {
-            return Licence.Refusal;
+            return "The accounting SDK licence was refused: the serial number and auth code are not valid.";
         }
 
         public void ConnectEvvaTixEVO()
@@ -89,10 +89,5 @@ namespace AlreRia
         {
             return _customers.GetEnumerator();
         }
-    }
-
-    internal static class Licence
-    {
-        internal const string Refusal = "The accounting SDK licence was refused: the serial number and auth code are not valid.";
     }
 }
