@@ -5,6 +5,7 @@ cd "$(dirname "$0")"
 if ! command -v mono >/dev/null 2>&1; then
   apt-get update && apt-get install -y mono-complete
 fi
+dotnet build 001_CaldeZoModels/CaldeZoModels.csproj
 dotnet build Example/Example.csproj
 dotnet build tests/Tests.csproj
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
