@@ -37,6 +37,11 @@ namespace Tests.ZalneVo
             Assert.Equal(new DateTime(2026, 11, 21, 10, 15, 30, 250), Assert.Single(booking.RentAllocations).AllocationDate);
             // The allocations of the deleted payment are gone from the database too.
             Assert.Equal(1, Count("OpenItemAllocations"));
+
+            // Reloaded with no receipt left to match, the rent total goes back to zero.
+            booking.Receipts.Clear();
+            booking.LoadRentAllocations();
+            Assert.Equal(0M, booking.TotalAllocatedRent);
         }
 
         [Fact]

@@ -48,6 +48,15 @@ namespace Tests.ZalneVo
         }
 
         [Fact]
+        public void WithoutAnActiveApplicationValueNoApplicationIsRecognised()
+        {
+            ZalvoviaApp.FetchApplicationValues();
+
+            Assert.Equal((ZalvoviaApplication)0, ZalvoviaApp.Application);
+            Assert.Equal(@"Software\", ZalvoviaApp.AppSubKey);
+        }
+
+        [Fact]
         public void ThePastelPathIsKeptOnlyUnderPastelAndGivenValuesComeFirst()
         {
             SetContract("PastelEVO", "/data/contract.mdb");

@@ -55,6 +55,7 @@ namespace ZalneVo.Classes
             List<Allocation> tempAllocations = aDp.GetACAllocationsForBooking(BookingNumber, ID);
 
             AddCostAllocations = new List<Allocation>();
+            CalculateAllocatedTotal();
 
             foreach (Allocation a in tempAllocations)
             {

@@ -134,8 +134,10 @@ namespace ZalneVo.Classes
             {
                 var allocation = new AllocationDataProvider();
                 List<Allocation> allocations = allocation.GetRentAllocationsForBooking(BookingNumber);
-                // Starts from an empty list so allocations from an earlier load do not remain.
+                // Starts from an empty list and total so allocations from an earlier load do not
+                // remain.
                 RentAllocations = new List<Allocation>();
+                CalculateAllocatedTotal();
                 foreach (Allocation alloc in allocations)
                 {
                     // A rent allocation is kept only if its transaction matches a loaded receipt;

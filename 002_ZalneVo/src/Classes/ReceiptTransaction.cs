@@ -48,8 +48,10 @@ namespace ZalneVo.Classes
         {
             AllocationDataProvider provider = new AllocationDataProvider();
             List<Allocation> loadedAllocations = provider.GetAllAllocationsForReceipt(BookingNumber, TransactionID);
-            // Resets the list so allocations from an earlier load do not remain.
+            // Resets the list and the available amount so allocations from an earlier load do not
+            // remain.
             RecAllocations = new List<Allocation>();
+            CalculateAvailable();
             foreach (Allocation allocation in loadedAllocations)
                 AddAllocation(allocation);
         }

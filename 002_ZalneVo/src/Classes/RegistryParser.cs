@@ -56,7 +56,7 @@ namespace ZalneVo.Classes
         /// <returns>Returns the value of the name value pair.</returns>
         public string GetKeyValue(string subKey, string name)
         {
-            // A missing subkey gives an empty string; the opened key is not disposed.
+            // A missing subkey gives an empty string; the opened key is closed after the read.
             RegistryKey key = _key.OpenSubKey(subKey);
 
             string value = "";
@@ -74,6 +74,7 @@ namespace ZalneVo.Classes
                     _error = true;
                     value = "";
                 }
+                key.Close();
             }
 
             return value;
@@ -89,9 +90,11 @@ namespace ZalneVo.Classes
         {
             // The key is opened writable. A missing subkey means the value is silently not
             // written.
-            RegistryKey key = _key.OpenSubKey(subKey, true);
-            if (key != null)
-                key.SetValue(name, value);
+            using (RegistryKey key = _key.OpenSubKey(subKey, true))
+            {
+                if (key != null)
+                    key.SetValue(name, value);
+            }
         }
         #endregion
 

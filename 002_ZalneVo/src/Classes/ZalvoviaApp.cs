@@ -125,12 +125,12 @@ namespace ZalneVo.Classes
 
         /// <summary>
         /// An ID of 0 means it is read from the registry. A missing value gives an empty string,
-        /// and Convert.ToInt32 throws on that.
+        /// which parses to 0, an unrecognised application.
         /// </summary>
         private static void GetActiveApp(int activeApp = 0)
         {
             if(activeApp == 0)
-                activeApp = Convert.ToInt32(_reg.GetKeyValue(_winCurrVersion, "ZalvoviaOIActiveApp"));
+                activeApp = TryParseHelper.TryParseInt(_reg.GetKeyValue(_winCurrVersion, "ZalvoviaOIActiveApp"));
 
             GetAppValues(activeApp);
             GetTPInterface();
