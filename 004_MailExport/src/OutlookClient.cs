@@ -305,6 +305,10 @@ namespace MailExport
                         Marshal.FinalReleaseComObject(objMessage);
                     }
                 }
+                else
+                {
+                    Marshal.FinalReleaseComObject(objMessage);
+                }
             }
         }
 
@@ -372,6 +376,10 @@ namespace MailExport
                     {
                         Marshal.FinalReleaseComObject(objMessage);
                     }
+                }
+                else
+                {
+                    Marshal.FinalReleaseComObject(objMessage);
                 }
             }
         }
@@ -449,6 +457,10 @@ namespace MailExport
                     {
                         Marshal.FinalReleaseComObject(objMessage);
                     }
+                }
+                else
+                {
+                    Marshal.FinalReleaseComObject(objMessage);
                 }
             }
         }
@@ -614,12 +626,20 @@ namespace MailExport
                                 objMessage.Close(OlInspectorClose.olSave);
 
                                 
-                                // A Send failure here is not caught, so it leaves the loop and
-                                // this entry gets no report line.
+                                // A Send failure is shown on this entry's report line, and the
+                                // loop goes on to the next entry.
                                 if (!saveOnly)
                                 {
-                                    objMessage.Send();
-                                    objReportLine.Mailed = true;
+                                    try
+                                    {
+                                        objMessage.Send();
+                                        objReportLine.Mailed = true;
+                                    }
+                                    catch (COMException objOutException)
+                                    {
+                                        objReportLine.Mailed = false;
+                                        objReportLine.MailErrorMessage = objOutException.Message;
+                                    }
                                 }
                                 else
                                 {

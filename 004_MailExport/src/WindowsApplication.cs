@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -65,6 +66,7 @@ namespace MailExport
             if (objApp != null)
             {
                 objPath = objApp.GetValue("Path", "").ToString();
+                objApp.Close();
             }
 
             if (objPath == "")
@@ -78,13 +80,13 @@ namespace MailExport
                         if (Directory.Exists(p.RootDirectory + @"Program Files\"))
                         {
                             rootPath = p.RootDirectory + @"Program Files\";
-                            foundFiles = Directory.GetFiles(rootPath, _name + ".exe", SearchOption.AllDirectories);
+                            foundFiles = FindFiles(rootPath, _name + ".exe");
                             // Program Files (x86) is searched only when Program Files held no
                             // match.
                             if (foundFiles.Length == 0 && Directory.Exists(p.RootDirectory + @"Program Files (x86)\"))
                             {
                                 rootPath = p.RootDirectory + @"Program Files (x86)\";
-                                foundFiles = Directory.GetFiles(rootPath, _name + ".exe", SearchOption.AllDirectories); 
+                                foundFiles = FindFiles(rootPath, _name + ".exe");
                             }
                         }
                         if (foundFiles.Length != 0)
@@ -97,6 +99,26 @@ namespace MailExport
                 }
             }
             return objPath;
+        }
+
+        /// <summary>
+        /// Searches the folder and all its subfolders, skipping any folder the user cannot read.
+        /// </summary>
+        private static string[] FindFiles(string folder, string searchPattern)
+        {
+            var files = new List<string>();
+            try
+            {
+                files.AddRange(Directory.GetFiles(folder, searchPattern));
+                foreach (string subFolder in Directory.GetDirectories(folder))
+                {
+                    files.AddRange(FindFiles(subFolder, searchPattern));
+                }
+            }
+            catch (UnauthorizedAccessException)
+            {
+            }
+            return files.ToArray();
         }
 
         /// <summary>
