@@ -56,19 +56,25 @@ namespace RelationsLink.Classes
                 if (File.Exists(databaseSetsPath))
                 {
                     XmlReader dataSetXmlReader = XmlReader.Create(databaseSetsPath);
-                    while (dataSetXmlReader.Read())
+                    try
                     {
-                        if (dataSetXmlReader.Name == "z:row")
+                        while (dataSetXmlReader.Read())
                         {
-                            ZalvoviaDataSet dataSet = new ZalvoviaDataSet
+                            if (dataSetXmlReader.Name == "z:row")
                             {
-                                DataSetName = dataSetXmlReader.GetAttribute("Description"),
-                                ZalvoviaPath = dataSetXmlReader.GetAttribute("RelationsPath")
-                            };
-                            this._zalvoviaDataSets.Add(dataSet);
+                                ZalvoviaDataSet dataSet = new ZalvoviaDataSet
+                                {
+                                    DataSetName = dataSetXmlReader.GetAttribute("Description"),
+                                    ZalvoviaPath = dataSetXmlReader.GetAttribute("RelationsPath")
+                                };
+                                this._zalvoviaDataSets.Add(dataSet);
+                            }
                         }
                     }
-                    dataSetXmlReader.Close();
+                    finally
+                    {
+                        dataSetXmlReader.Close();
+                    }
                 }
             }
         }

@@ -42,6 +42,7 @@ namespace RelationsLink.Classes
                 {
                     strSettingsPath = "";
                 }
+                SettingsKey.Close();
             }
 
             return strSettingsPath;
