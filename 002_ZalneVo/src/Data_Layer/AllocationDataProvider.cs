@@ -54,10 +54,10 @@ namespace ZalneVo.Data_Layer
             paramBookingNumber.Type = System.Data.DbType.Int32;
             paramBookingNumber.Value = allocation.BookingNumber;
 
-            Parameter paramAllocationId = param.Add("@TransactionId");
-            paramAllocationId.Direction = System.Data.ParameterDirection.Input;
-            paramAllocationId.Type = System.Data.DbType.Int32;
-            paramAllocationId.Value = allocation.TransactionID;
+            Parameter paramTransactionId = param.Add("@TransactionId");
+            paramTransactionId.Direction = System.Data.ParameterDirection.Input;
+            paramTransactionId.Type = System.Data.DbType.Int32;
+            paramTransactionId.Value = allocation.TransactionID;
 
             Parameter paramAllo = param.Add("@AllocationType");
             paramAllo.Direction = System.Data.ParameterDirection.Input;
@@ -129,9 +129,9 @@ namespace ZalneVo.Data_Layer
         /// </summary>
         private void SaveAllocation(Allocation allocation)
         {
-            DateTime allocate = allocation.AllocationDate;
+            DateTime allocationDate = allocation.AllocationDate;
 
-            string sqlUpdate = "INSERT INTO OpenItemAllocations(BookingNumber, TransactionID, AddCostId, AllocationType, AllocatedAmount, AllocationDate, DateMilliSec, AutoAllocation, AutoOrder, ReportGroupId, SameGroupOrder) " +
+            string sqlInsert = "INSERT INTO OpenItemAllocations(BookingNumber, TransactionID, AddCostId, AllocationType, AllocatedAmount, AllocationDate, DateMilliSec, AutoAllocation, AutoOrder, ReportGroupId, SameGroupOrder) " +
                                                        "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)";
 
             Parameters param = new Parameters();
@@ -147,10 +147,10 @@ namespace ZalneVo.Data_Layer
             paramTransactionId.Type = System.Data.DbType.Int32;
             paramTransactionId.Value = allocation.TransactionID;
 
-            Parameter paramScheduleId = param.Add("@AddCostId");
-            paramScheduleId.Direction = System.Data.ParameterDirection.Input;
-            paramScheduleId.Type = System.Data.DbType.Int32;
-            paramScheduleId.Value = allocation.AddCostId;
+            Parameter paramAddCostId = param.Add("@AddCostId");
+            paramAddCostId.Direction = System.Data.ParameterDirection.Input;
+            paramAddCostId.Type = System.Data.DbType.Int32;
+            paramAddCostId.Value = allocation.AddCostId;
 
             Parameter paramType = param.Add("@AllocationType");
             paramType.Direction = System.Data.ParameterDirection.Input;
@@ -164,22 +164,22 @@ namespace ZalneVo.Data_Layer
 
             // Milliseconds are dropped from the stored date and written separately to
             // DateMilliSec. For example, 10:15:30.250 is stored as 10:15:30 with 250.
-            allocate = new DateTime(allocate.Year, allocate.Month, allocate.Day, allocate.Hour, allocate.Minute, allocate.Second);
+            allocationDate = new DateTime(allocationDate.Year, allocationDate.Month, allocationDate.Day, allocationDate.Hour, allocationDate.Minute, allocationDate.Second);
 
             Parameter paramDate = param.Add("@AllocationDate");
             paramDate.Direction = System.Data.ParameterDirection.Input;
             paramDate.Type = System.Data.DbType.DateTime;
-            paramDate.Value = allocate;
+            paramDate.Value = allocationDate;
 
             Parameter paramMilliSec = param.Add("@MilliSec");
             paramMilliSec.Direction = System.Data.ParameterDirection.Input;
             paramMilliSec.Type = System.Data.DbType.Int32;
             paramMilliSec.Value = allocation.AllocationDate.Millisecond;
 
-            Parameter paramAutoAlloaction = param.Add("@AutoAllocation");
-            paramAutoAlloaction.Direction = System.Data.ParameterDirection.Input;
-            paramAutoAlloaction.Type = System.Data.DbType.Boolean;
-            paramAutoAlloaction.Value = allocation.AutoAllocation;
+            Parameter paramAutoAllocation = param.Add("@AutoAllocation");
+            paramAutoAllocation.Direction = System.Data.ParameterDirection.Input;
+            paramAutoAllocation.Type = System.Data.DbType.Boolean;
+            paramAutoAllocation.Value = allocation.AutoAllocation;
 
             Parameter paramOrder = param.Add("@AutoOrder");
             paramOrder.Direction = System.Data.ParameterDirection.Input;
@@ -196,7 +196,7 @@ namespace ZalneVo.Data_Layer
             paramWithInGrp.Type = System.Data.DbType.Int16;
             paramWithInGrp.Value = allocation.SameGroupOrder;
 
-            DatabaseContext.ExecuteNonQuery(sqlUpdate, param);
+            DatabaseContext.ExecuteNonQuery(sqlInsert, param);
         }
 
         /// <summary>
@@ -238,40 +238,39 @@ namespace ZalneVo.Data_Layer
         {
 
             Parameters param = new Parameters();
-            Parameter paramBN = null;
-            paramBN = param.Add("@BookingNum");
-            paramBN.Direction = System.Data.ParameterDirection.Input;
-            paramBN.Type = System.Data.DbType.Int32;
-            paramBN.Value = _bookingNum;
+            Parameter parameter = param.Add("@BookingNum");
+            parameter.Direction = System.Data.ParameterDirection.Input;
+            parameter.Type = System.Data.DbType.Int32;
+            parameter.Value = _bookingNum;
 
             if (queryType != AllocationQueryType.ReceiptOnly)
             {
                 if (queryType != AllocationQueryType.All)
                 {
-                    paramBN = param.Add("@AllocationType");
-                    paramBN.Direction = System.Data.ParameterDirection.Input;
-                    paramBN.Type = System.Data.DbType.Int32;
+                    parameter = param.Add("@AllocationType");
+                    parameter.Direction = System.Data.ParameterDirection.Input;
+                    parameter.Type = System.Data.DbType.Int32;
                     if (queryType == AllocationQueryType.RentOnly)
                     {
-                        paramBN.Value = (int)AllocationType.RentAllocation;
+                        parameter.Value = (int)AllocationType.RentAllocation;
                     }
                     else
                     {
-                        paramBN.Value = (int)AllocationType.AddCostAllocation;
+                        parameter.Value = (int)AllocationType.AddCostAllocation;
 
-                        paramBN = param.Add("@AddCostId");
-                        paramBN.Direction = System.Data.ParameterDirection.Input;
-                        paramBN.Type = System.Data.DbType.Int32;
-                        paramBN.Value = _addCostId;
+                        parameter = param.Add("@AddCostId");
+                        parameter.Direction = System.Data.ParameterDirection.Input;
+                        parameter.Type = System.Data.DbType.Int32;
+                        parameter.Value = _addCostId;
                     }
                 }
             }
             else
             {
-                paramBN = param.Add("@TransactionId");
-                paramBN.Direction = System.Data.ParameterDirection.Input;
-                paramBN.Type = System.Data.DbType.Int32;
-                paramBN.Value = _transactionId;
+                parameter = param.Add("@TransactionId");
+                parameter.Direction = System.Data.ParameterDirection.Input;
+                parameter.Type = System.Data.DbType.Int32;
+                parameter.Value = _transactionId;
             }
 
             return param;
