@@ -26,7 +26,7 @@ namespace ZalneVo.Classes
         /// </summary>
         /// <param name="x">The string to parse.</param>
         /// <returns>The decimal.</returns>
-        public static decimal TryParseFloat(string x)
+        public static decimal TryParseDecimal(string x)
         {
             // Parsing uses the current culture's decimal separator.
             decimal returnVal = 0;

@@ -293,7 +293,7 @@ namespace ZalneVo.Data_Layer
                 AddCostId = TryParseHelper.TryParseInt(row["AddCostId"].ToString()),
                 AddCostCode = row["RateCode"].ToString(),
                 Type = (AllocationType)TryParseHelper.TryParseInt(row["AllocationType"].ToString()),
-                AllocatedAmount = TryParseHelper.TryParseFloat(row["AllocatedAmount"].ToString()),
+                AllocatedAmount = TryParseHelper.TryParseDecimal(row["AllocatedAmount"].ToString()),
                 AllocationDate = allocationDate,
                 AutoAllocation = TryParseHelper.TryParseBool(row["AutoAllocation"].ToString()),
                 AutoOrder = TryParseHelper.TryParseInt(row["AutoOrder"].ToString()),

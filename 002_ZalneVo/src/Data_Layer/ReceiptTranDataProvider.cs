@@ -49,8 +49,8 @@ namespace ZalneVo.Data_Layer
             {
                 TransactionID = TryParseHelper.TryParseInt(row["Id"].ToString()),
                 BookingNumber = TryParseHelper.TryParseInt(row["ResNum"].ToString()),
-                TotalAvailable = TryParseHelper.TryParseFloat(row["Amount"].ToString()),
-                ReceiptTotal = TryParseHelper.TryParseFloat(row["Amount"].ToString()),
+                TotalAvailable = TryParseHelper.TryParseDecimal(row["Amount"].ToString()),
+                ReceiptTotal = TryParseHelper.TryParseDecimal(row["Amount"].ToString()),
                 TranPaymentType = (PaymentType)TryParseHelper.TryParseInt(row["PaymentType"].ToString()),
                 DocumentNumber = row["DocumentNum"].ToString(),
                 PaymentDate = TryParseHelper.TryParseDate(row["PaymentDate"].ToString()),
