@@ -27,17 +27,17 @@ namespace ZalneVo.Classes
         {
             // Each amount is rounded to 2 places before summing and the sum rounded again, so
             // 0.005 + 0.005 gives 0.02 rather than 0.01.
-            Decimal tA = 0.00M;
+            Decimal total = 0.00M;
 
             if (AddCostAllocations != null)
             {
                 foreach (Allocation a in AddCostAllocations)
                 {
-                    tA += Math.Round(a.AllocatedAmount, 2);
+                    total += Math.Round(a.AllocatedAmount, 2);
                 }
             }
 
-            TotalAllocated = Math.Round(tA, 2);
+            TotalAllocated = Math.Round(total, 2);
         }
         #endregion
 

@@ -115,8 +115,8 @@ namespace ZalneVo.Classes
 
             if (RecAllocations != null)
             {
-                foreach (var rentAlloc in RecAllocations)
-                    total -= Math.Round(rentAlloc.AllocatedAmount, 2);
+                foreach (var allocation in RecAllocations)
+                    total -= Math.Round(allocation.AllocatedAmount, 2);
             }
 
             TotalAvailable = Math.Round(total, 2);

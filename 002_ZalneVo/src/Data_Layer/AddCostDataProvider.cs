@@ -35,7 +35,7 @@ namespace ZalneVo.Data_Layer
         /// The parameter order must match GetAddCostsQuery. Only the argument relevant to queryType
         /// is used; the other is ignored.
         /// </summary>
-        protected virtual Parameters GetAddCostsParameters(AddCostQueryType queryType, int bookingNum = 0, int AddCostId = 0)
+        protected virtual Parameters GetAddCostsParameters(AddCostQueryType queryType, int bookingNum = 0, int addCostId = 0)
         {
             Parameters data = new Parameters();
 
@@ -51,7 +51,7 @@ namespace ZalneVo.Data_Layer
                 Parameter parAddCostId = data.Add("@AddCostId");
                 parAddCostId.Direction = ParameterDirection.Input;
                 parAddCostId.Type = DbType.Int32;
-                parAddCostId.Value = AddCostId;
+                parAddCostId.Value = addCostId;
             }
 
             Parameter parAddCostType = data.Add("@AddCostType");
