@@ -133,8 +133,8 @@ namespace ZalneVo.Classes
             {
                 _typeIdentifier = value;
 
-                // Any identifier other than 0 makes the entry a remark.
-                if (_typeIdentifier == 0)
+                // Any identifier other than Item (0) makes the entry a remark.
+                if (_typeIdentifier == (int)AddCostType.Item)
                 {
                     Type = AddCostType.Item;
                 }

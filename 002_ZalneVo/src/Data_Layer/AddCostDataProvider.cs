@@ -57,8 +57,8 @@ namespace ZalneVo.Data_Layer
             Parameter parAddCostType = data.Add("@AddCostType");
             parAddCostType.Direction = ParameterDirection.Input;
             parAddCostType.Type = DbType.Int32;
-            // This is fixed at 0, so other additional-cost types are never read.
-            parAddCostType.Value = 0;
+            // This is fixed at Item (0), so other additional-cost types are never read.
+            parAddCostType.Value = (int)AddCostType.Item;
 
             return data;    
         }
