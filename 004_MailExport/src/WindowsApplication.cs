@@ -62,7 +62,7 @@ namespace MailExport
             string rootPath;
 
             RegistryKey objApp;
-            objApp = objApp = Registry.LocalMachine.OpenSubKey(windowsSoftware + "\\App Paths\\" + _name + ".EXE");
+            objApp = Registry.LocalMachine.OpenSubKey(windowsSoftware + "\\App Paths\\" + _name + ".EXE");
             if (objApp != null)
             {
                 objPath = objApp.GetValue("Path", "").ToString();
@@ -156,7 +156,7 @@ namespace MailExport
                }
                else
                {
-                    var objProcess = Process.Start(objStartInfo);
+                    Process.Start(objStartInfo);
                }
                 return true;
             }
