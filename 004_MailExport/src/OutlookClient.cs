@@ -140,11 +140,7 @@ namespace MailExport
         /// </summary>
         private string FormatBodyText(string bodyText)
         {
-            char key = '\x0d';
-            char newLine = '\x0a';
-            string oldString = key.ToString() + newLine.ToString();
-
-            return "<span>" + bodyText.Replace(oldString, "<br />") + "</span>";
+            return "<span>" + bodyText.Replace("\r\n", "<br />") + "</span>";
         }
 
         #endregion
