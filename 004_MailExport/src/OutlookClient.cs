@@ -497,7 +497,7 @@ namespace MailExport
                         bool documentRequired = Convert.ToBoolean(objHeaderNode.Attributes["MainDocRequired"].Value);
                         // The export flag stands in for the main document's existence; the PDF
                         // file itself is not checked on disk.
-                        bool succFail = Convert.ToBoolean(objHeaderNode.Attributes["ExportSuccess"].Value);
+                        bool exportSucceeded = Convert.ToBoolean(objHeaderNode.Attributes["ExportSuccess"].Value);
                         string failureMessage = objHeaderNode.Attributes["FailureMessage"].Value;
                         bool mainDocExists = false;
                         bool anyAttachments = false;
@@ -506,7 +506,7 @@ namespace MailExport
                         string toList = GetValidToAddressList(msgRecipients);
                         if (toList.Length > 0)
                         {
-                            if (succFail)
+                            if (exportSucceeded)
                             {
                                 mainDocExists = true;
                                 objReportLine.Exported = true;
